@@ -60,7 +60,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value)
         {
-            foreach (Component component in components.ToList())
+            foreach (Component component in components)
             {
                 component.Send(methodName, value);
             }
