@@ -38,7 +38,7 @@ namespace UnityEngine
         {
             Vector3 toTarget = target - current;
             float distance = (float)Math.Sqrt(toTarget.sqrMagnitude);
-            if (distance <= maxDistanceDelta || distance == 0)
+            if (distance <= maxDistanceDelta)
             {
                 return target;
             }
@@ -82,12 +82,14 @@ namespace UnityEngine
             get
             {
                 double sinX = -2 * (y * z - w * x);
-                double cosX = Math.Sqrt(Math.Pow(2 * (x * y + w * z), 2) + Math.Pow(1 - 2 * (x * x + z * z), 2));
+                double sinZcosX = 2 * (x * y + w * z);
+                double cosZcosX = 1 - 2 * (x * x + z * z);
+                double cosX = Math.Sqrt(sinZcosX * sinZcosX + cosZcosX * cosZcosX);
                 if (cosX < 0.001)
                 {
                     return Angles(Math.Sign(sinX) * Math.PI / 2, Math.Atan2(-2 * (x * z - w * y), 1 - 2 * (y * y + z * z)), 0);
                 }
-                return Angles(Math.Atan2(sinX, cosX), Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y)), Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z)));
+                return Angles(Math.Atan2(sinX, cosX), Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y)), Math.Atan2(sinZcosX, cosZcosX));
             }
         }
 
@@ -96,7 +98,7 @@ namespace UnityEngine
             return new Vector3(Degrees(x), Degrees(y), Degrees(z));
         }
 
-        // Rounded, so that no turn reads exactly 0.
+        // Rounded, so that an axis with no turn reads exactly 0.
         static float Degrees(double radians)
         {
             double degrees = Math.Round(radians * 180 / Math.PI, 4);
