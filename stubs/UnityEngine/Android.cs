@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         Type type;
         object instance;
@@ -40,6 +40,12 @@ namespace UnityEngine
                 value = new AndroidJavaObject(value.GetType(), value);
             }
             return (FieldType)value;
+        }
+
+        // Releases the wrapped object, as the bridge releases its Java reference.
+        public void Dispose()
+        {
+            instance = null;
         }
     }
 
