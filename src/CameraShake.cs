@@ -11,11 +11,11 @@ public class CameraShake : MonoBehaviour
     public int timeEnd = 6;
     private int timeStart = 0;
 
-    private Quaternion startPosition;
+    private Quaternion startRotation;
 
     void Start()
     {
-        startPosition = transform.rotation;
+        startRotation = transform.rotation;
     }
 
     // Update is called once per frame
@@ -25,18 +25,18 @@ public class CameraShake : MonoBehaviour
         {
                 if (timeStart < timeEnd)
                 {
-                    float tVarZ = Random.Range(minRazbros, maxRazbros);
-                    float tVarRot = Random.Range(minRazbros, maxRazbros);
+                    float randomX = Random.Range(minRazbros, maxRazbros);
+                    float randomY = Random.Range(minRazbros, maxRazbros);
 
 
                     // Each random angle replaces an Euler component rather than adding to it:
                     // first y, then x.
-                    Vector3 tempZ = transform.localRotation.eulerAngles;
-                    tempZ.y = tVarRot;
-                    transform.localRotation = Quaternion.Euler(tempZ);
+                    Vector3 tempY = transform.localRotation.eulerAngles;
+                    tempY.y = randomY;
+                    transform.localRotation = Quaternion.Euler(tempY);
 
                     Vector3 temp = transform.localRotation.eulerAngles;
-                    temp.x = tVarZ;
+                    temp.x = randomX;
                     transform.localRotation = Quaternion.Euler(temp);
 
                     timeStart++;
@@ -54,7 +54,7 @@ public class CameraShake : MonoBehaviour
         // so the next shake runs its full length.
         if (!PlayerController.shake && PlayerController.jump1 == false && PlayerController.jump2 == false && PlayerController.jump3 == false)
         {
-            transform.rotation = startPosition;
+            transform.rotation = startRotation;
             timeStart = 0;
         }
         
