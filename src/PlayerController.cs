@@ -128,7 +128,7 @@ public class PlayerController : MonoBehaviour
                     {
                         // This is the drag distance in pixels from where the touch began. Only the
                         // first touch steers.
-                        pointSpeed = (pointStartMove * 1)  - pointPosition.x;
+                        pointSpeed = pointStartMove - pointPosition.x;
                     // A 30 px drag gives 1 degree of wheel tilt, so a 200 px drag gives about 6.7
                     // degrees.
                     rotatePlayer = pointSpeed / - 30f;
@@ -144,7 +144,7 @@ public class PlayerController : MonoBehaviour
                     }
                     if (putOn && pointPosition.x > pointStartMove )
                     {
-                        pointSpeed = pointPosition.x - (pointStartMove * 1);
+                        pointSpeed = pointPosition.x - pointStartMove;
                     rotatePlayer = pointSpeed / 30f;
                     transform.position += new Vector3(0, 0, pointSpeed / (speedSideWay * 100));
                          if (rotateWheel < 290)
