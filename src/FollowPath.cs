@@ -66,7 +66,7 @@ public class FollowPath : MonoBehaviour
         { 
         // 10 units per second toward the point. The rotation below turns at 50 degrees per second.
         transform.position = Vector3.MoveTowards(transform.position, pointPath.Current.position, Time.deltaTime * speed);
-        Rb.velocity = new Vector3(-10, 0, 0);
+        Rb.velocity = new Vector3(-speed, 0, 0);
         if (!crashRight && !crashLeft)
         {
         // Skipped while crashing so path rotation does not fight the tilt.
