@@ -40,7 +40,7 @@ public abstract class SceneTests
     }
 }
 
-// The jobs of a running level.
+// Driving, the track triggers, the camera, the rival, the finish and the path of a running level.
 public class LevelTests : SceneTests
 {
     [Fact]
